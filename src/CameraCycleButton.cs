@@ -1,0 +1,138 @@
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class CameraCycleButton : MonoBehaviour
+{
+	public Camera camera1;
+	public Camera camera2;
+	public Camera camera3;
+	public Camera camera4;
+	public Camera camera5;
+	public Camera camera6;
+	public Camera camera7;
+	public int cameraEnService;
+	public int dernierChangement;
+	public int intervalDeChangement;
+	public CameraCycleButton ()
+	{
+		cameraEnService = 1;
+		dernierChangement = 1;
+		intervalDeChangement = 1;
+	}
+	
+	/// <summary>
+	/// Only the first camera starts enabled.
+	/// </summary>
+	public virtual void Start ()
+	{
+		camera1.enabled = true;
+		camera2.enabled = false;
+		camera3.enabled = false;
+		camera4.enabled = false;
+		camera5.enabled = false;
+		camera6.enabled = false;
+		camera7.enabled = false;
+		cameraEnService = 1;
+		Debug.Log(("caméra en service : " + cameraEnService));
+	}
+	
+	public virtual void Update ()
+	{
+		// Same cycling as the keyboard version, driven by the "camera" input button instead of the
+		// c key.
+		if (Inputs.GetButton("camera"))
+		{
+			// A held button switches at most once per interval; since dernierChangement holds
+			// whole seconds, the gap is between 1 and nearly 2 seconds.
+			if (Time.time > (dernierChangement + intervalDeChangement))
+			{
+				dernierChangement = (int)Time.time;
+				// This cycles 1 through 7 and back to 1, e.g. 7 % 7 = 0 and 1 + 0 gives 1.
+				cameraEnService = 1 + cameraEnService % 7;
+				int current = cameraEnService;
+				// Each branch enables exactly one camera and disables the other six.
+				if ((1 == current))
+				{
+					camera1.enabled = true;
+					camera2.enabled = false;
+					camera3.enabled = false;
+					camera4.enabled = false;
+					camera5.enabled = false;
+					camera6.enabled = false;
+					camera7.enabled = false;
+				}
+				else if ((2 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = true;
+					camera3.enabled = false;
+					camera4.enabled = false;
+					camera5.enabled = false;
+					camera6.enabled = false;
+					camera7.enabled = false;
+				}
+				else if ((3 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = false;
+					camera3.enabled = true;
+					camera4.enabled = false;
+					camera5.enabled = false;
+					camera6.enabled = false;
+					camera7.enabled = false;
+				}
+				else if ((4 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = false;
+					camera3.enabled = false;
+					camera4.enabled = true;
+					camera5.enabled = false;
+					camera6.enabled = false;
+					camera7.enabled = false;
+				}
+				else if ((5 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = false;
+					camera3.enabled = false;
+					camera4.enabled = false;
+					camera5.enabled = true;
+					camera6.enabled = false;
+					camera7.enabled = false;
+				}
+				else if ((6 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = false;
+					camera3.enabled = false;
+					camera4.enabled = false;
+					camera5.enabled = false;
+					camera6.enabled = true;
+					camera7.enabled = false;
+				}
+				else if ((7 == current))
+				{
+					camera1.enabled = false;
+					camera2.enabled = false;
+					camera3.enabled = false;
+					camera4.enabled = false;
+					camera5.enabled = false;
+					camera6.enabled = false;
+					camera7.enabled = true;
+				}
+				else
+				{
+					Debug.Log("au-delà de 7 !");
+				}
+				Debug.Log(("caméra en service : " + cameraEnService));
+			}
+		}
+	}
+	
+	public virtual void Main ()
+	{
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class MouseAxis : Axis
+{
+	public string direction = string.Empty;
+
+	public float sensitivity;
+
+	public bool inverted;
+
+	public MouseAxis()
+	{
+		sensitivity = 15f;
+		classname = "MouseAxis";
+	}
+
+	public virtual float Get()
+	{
+		return Input.GetAxis("Mouse " + direction) * (float)((!inverted) ? 1 : (-1));
+	}
+
+	public override string Print()
+	{
+		if (direction == "Z")
+		{
+			direction = "ScrollWheel";
+		}
+		return (string)(name + ";" + direction + ";" + sensitivity + ";" + ((float)((!inverted) ? (-1) : 1)));
+	}
+}
