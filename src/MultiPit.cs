@@ -126,7 +126,7 @@ public partial class MultiPit : MonoBehaviour
     /// Each level is 15 units below the last, which is why the camera and respawn heights below are
     /// all offset from pos.
     /// </summary>
-    public virtual void Next(Transform player)
+    public virtual void Next(GameObject player)
     {
         (player.GetComponent("Ball") as
             Ball).Score(500);
