@@ -102,10 +102,10 @@ public static class Scene
         return manager.GetComponent<NetworkView>().sent.FindAll(call => (string)call[0] == name);
     }
 
-    /// <summary>Drops the ball into the pit of the first live plate, as the pit trigger reports it.</summary>
-    public static void IntoPit(GameObject ball)
+    /// <summary>Drops the ball into the pit of the lowest plate, as the pit trigger reports it.</summary>
+    public static void IntoPit(Component ball)
     {
-        Live<Tilt>().First().SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
+        Live<Tilt>().OrderBy(t => t.transform.position.y).First().SendMessage("OnTriggerEnter", ball.GetComponent<Collider>());
     }
 }
 
