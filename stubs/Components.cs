@@ -212,7 +212,7 @@ namespace UnityEngine
         /// <summary>The first enabled live camera tagged "MainCamera".</summary>
         public static Camera main
         {
-            get { return (Camera)Object.live.Find(o => o is Camera c && c.enabled && c.tag == "MainCamera"); }
+            get { return (Camera)Object.live.Find(o => o is Camera c && c.enabled && c.gameObject.tag == "MainCamera"); }
         }
 
         public bool RenderToCubemap(Cubemap cubemap, int faceMask)

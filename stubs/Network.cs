@@ -58,9 +58,7 @@ namespace UnityEngine
 
     public enum RPCMode
     {
-        Server,
         Others,
-        All,
     }
 
     [AttributeUsage(AttributeTargets.Method)]

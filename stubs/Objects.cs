@@ -47,11 +47,6 @@ namespace UnityEngine
             return base.GetHashCode();
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>Member-wise copy, registered as a live object.</summary>
         internal virtual Object Copy()
         {
@@ -136,10 +131,6 @@ namespace UnityEngine
         public string tag = "Untagged";
 
         public Transform transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name)
         {
@@ -311,11 +302,6 @@ namespace UnityEngine
         public Transform transform
         {
             get { return gameObject.transform; }
-        }
-
-        public string tag
-        {
-            get { return gameObject.tag; }
         }
 
         public T GetComponent<T>() where T : Component

@@ -70,7 +70,6 @@ namespace UnityEngine
     public enum RuntimePlatform
     {
         WindowsPlayer,
-        OSXPlayer,
         WindowsWebPlayer,
         OSXWebPlayer,
     }
