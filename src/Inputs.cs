@@ -36,17 +36,17 @@ public class Inputs : MonoBehaviour
 	{
 		foreach (Axis axis in current.axes)
 		{
-			float value = (Input.GetKey((KeyCode)axis.positive) ? 1 : 0) - (Input.GetKey((KeyCode)axis.negative) ? 1 : 0);
-			if (axis.name == name && value != 0)
+			if (axis.name == name && Input.GetKey((KeyCode)axis.positive) != Input.GetKey((KeyCode)axis.negative))
 			{
-				return value;
+				return Input.GetKey((KeyCode)axis.positive) ? 1 : -1;
 			}
 		}
 		foreach (MouseAxis axis in current.mouseAxes)
 		{
-			if (axis.name == name && axis.Get() != 0)
+			float value = axis.name == name ? axis.Get() : 0;
+			if (value != 0)
 			{
-				return axis.Get();
+				return value;
 			}
 		}
 		return control.activated ? control.GetAxis(name) : 0;

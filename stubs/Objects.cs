@@ -65,7 +65,6 @@ namespace UnityEngine
             }
             GameObject copy = GameObject.CopyTree(source);
             copy.active = true;
-            copy.transform.parent = null;
             copy.BroadcastAwake();
             if (original is Component component)
             {
