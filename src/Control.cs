@@ -152,7 +152,7 @@ public class Control : MonoBehaviour
 		}
 		GetComponent<NetworkView>().RPC("SetElements", player, PrintElements());
 		GetComponent<NetworkView>().RPC("SetJoysticks", player, PrintJoysticks());
-		if (checkJoysticks.length < joysticks.Length * maxPlayers)
+		if (checkJoysticks.length < joysticks.Length * (index + 1))
 		{
 			for (j = 0; j < joysticks.Length; j++)
 			{

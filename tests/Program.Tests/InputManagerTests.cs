@@ -138,6 +138,8 @@ public class InputManagerTests
         control.xaxis = "TiltX";
         Scene.Frames(0.02f);
         NetworkPlayer first = Scene.Connect();
+        Scene.manager.SendMessage("OnPlayerDisconnected", first);
+        Scene.manager.SendMessage("OnPlayerConnected", first);
         NetworkPlayer second = Scene.Connect();
         Scene.Frames(0.02f);
         control.Joy("Joy0", 0.5f, 0, Scene.From(second));
