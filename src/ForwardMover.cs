@@ -5,10 +5,9 @@ public class ForwardMover : MonoBehaviour {
 
     
         /// <summary>
-        /// Time.deltaTime is read once at construction, so this is a fixed step per frame, not
-        /// scaled by frame time.
+        /// A fixed step per frame, not scaled by frame time.
         /// </summary>
-        public float Speed = Time.deltaTime*0.06f;
+        public float Speed = 0.06f;
 
     public Vector3 rotation = Vector3.zero;
 

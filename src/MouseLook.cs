@@ -8,12 +8,11 @@ public class MouseLook : MonoBehaviour {
         public RotationAxesB2 axes = RotationAxesB2.MouseXAndY;
 
     /// <summary>
-    /// This initialiser reads Time.deltaTime when the component is constructed, not per frame, so
-    /// the value is fixed at creation.
+    /// Degrees per frame at full axis, not scaled by frame time.
     /// </summary>
-    public float SensibiliteX = Time.deltaTime*3;
+    public float SensibiliteX = 3;
 
-    public float SensibiliteY = Time.deltaTime*3;
+    public float SensibiliteY = 3;
 
     public float minimumX = -360f;
 
@@ -38,9 +37,9 @@ public class MouseLook : MonoBehaviour {
         
         
         
-        SensibiliteX = Time.deltaTime*3;
+        SensibiliteX = 3;
         
-        SensibiliteY = Time.deltaTime*3;
+        SensibiliteY = 3;
         
         minimumX = -360;
         
@@ -102,9 +101,8 @@ public class MouseLook : MonoBehaviour {
             
         }
         
-        // Dead zone: below 0.2 on the horizontal axis the rest is skipped, so vertical input alone
-        // never pitches the view.
-        if (!(((Mathf.Abs(Inputs.GetAxis("Horizontal")) >= 0.2f))))         return;
+        // Dead zone: unless an axis that this mode reads is at 0.2 or more, the rest is skipped.
+        if (!(((axes != RotationAxesB2.MouseY && Mathf.Abs(Inputs.GetAxis("Horizontal")) >= 0.2f) || (axes != RotationAxesB2.MouseX && Mathf.Abs(Inputs.GetAxis("Vertical")) >= 0.2f))))         return;
         if (axes == RotationAxesB2.MouseXAndY) {
             
             rotationX += (Inputs.GetAxis("Horizontal")*(SensiX));

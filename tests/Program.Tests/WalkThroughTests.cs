@@ -63,7 +63,6 @@ public class WalkThroughTests
         Scene.InputManager();
         Scene.inputs.axes = Scene.inputs.axes.Append(new Axis { name = "Lateral1", positive = (int)KeyCode.RightArrow }).ToArray();
         ForwardMover forward = Make<ForwardMover>();
-        forward.Speed = 1;
         LateralMover lateral = Make<LateralMover>();
         lateral.nr = "1";
         JumpMover jump = Make<JumpMover>();
@@ -72,7 +71,7 @@ public class WalkThroughTests
         Input.keys.UnionWith(new[] { KeyCode.UpArrow, KeyCode.RightArrow });
         Scene.inputs.Pressed("Jump");
         Scene.Frames(0.02f);
-        Assert.Equal(new Vector3(0, 0, -1), forward.transform.position);
+        Assert.Equal(new Vector3(0, 0, -0.06f), forward.transform.position);
         Assert.Contains("Speed", GUI.drawn);
         Assert.Equal(new Vector3(0.06f, 0, 0), lateral.transform.position);
         Assert.Equal(new Vector3(0, 0.5f, 0), jump.transform.position);
@@ -82,13 +81,13 @@ public class WalkThroughTests
         forward.SpeedSliderValue = 4;
         WiiAlbenix.avance = WiiAlbenix.slowright = WiiAlbenix.myjump = true;
         Scene.Frames(0.02f);
-        Assert.Equal(new Vector3(0, 0, 1), forward.transform.position);
+        Assert.Equal(new Vector3(0, 0, 0.06f), forward.transform.position);
         Assert.Equal(new Vector3(0.12f, 0, 0), lateral.transform.position);
         Assert.Equal(new Vector3(0, 1, 0), jump.transform.position);
         WiiAlbenix.avance = WiiAlbenix.slowright = false;
         WiiAlbenix.recul = WiiAlbenix.slowleft = true;
         Scene.Frames(0.02f);
-        Assert.Equal(new Vector3(0, 0, -1), forward.transform.position);
+        Assert.Equal(new Vector3(0, 0, -0.06f), forward.transform.position);
         Assert.Equal(new Vector3(0.06f, 0, 0), lateral.transform.position);
     }
 
@@ -111,28 +110,31 @@ public class WalkThroughTests
         Scene.InputManager();
         Scene.inputs.mouseAxes = new[] { new MouseAxis { name = "Horizontal", direction = "X" } };
         MouseLook look = Make<MouseLook>(typeof(Rigidbody));
-        look.SensibiliteX = look.SensibiliteY = 1;
         Input.keys.UnionWith(new[] { KeyCode.RightArrow, KeyCode.UpArrow });
         Scene.Frames(0.02f);
         Assert.True(look.rigidbody.freezeRotation);
-        Assert.Equal(new[] { 1f, 1f }, new[] { look.rotationX, look.rotationY });
+        Assert.Equal(new[] { 3f, 3f }, new[] { look.rotationX, look.rotationY });
         look.axes = RotationAxesB2.MouseX;
         look.RotationSliderValue = 4;
         Scene.Frames(0.02f);
-        Assert.Equal(new[] { 3f, 1f }, new[] { look.rotationX, look.rotationY });
-        Assert.Equal(3, look.transform.localEulerAngles.y, 3);
+        Assert.Equal(new[] { 9f, 3f }, new[] { look.rotationX, look.rotationY });
+        Assert.Equal(9, look.transform.localEulerAngles.y, 3);
         look.axes = RotationAxesB2.MouseY;
         Scene.Frames(0.02f);
-        Assert.Equal(new[] { 3f, 3f }, new[] { look.rotationX, look.rotationY });
+        Assert.Equal(new[] { 9f, 9f }, new[] { look.rotationX, look.rotationY });
         Input.keys.Remove(KeyCode.RightArrow);
         Input.axes["Mouse X"] = 0.1f;
         WiiAlbenix.gauche = true;
         Scene.Frames(0.02f);
-        Assert.Equal(new[] { 1f, 3f }, new[] { look.rotationX, look.rotationY });
+        Assert.Equal(new[] { 3f, 15f }, new[] { look.rotationX, look.rotationY });
         WiiAlbenix.gauche = false;
         WiiAlbenix.droite = true;
         Scene.Frames(0.02f);
-        Assert.Equal(3, look.rotationX);
+        Assert.Equal(9, look.rotationX);
+        WiiAlbenix.droite = false;
+        look.axes = RotationAxesB2.MouseXAndY;
+        Scene.Frames(0.02f);
+        Assert.Equal(27, look.rotationY);
     }
 
     [Fact]
