@@ -54,8 +54,7 @@ public class CameraSwitcher : MonoBehaviour {
     }
     
         public void  Update() {
-        var test = true;
-        if (WiiAlbenix.mycam == test) {
+        if (WiiAlbenix.mycam) {
             
             // Switches only when more than intervalDeChangement seconds have passed since
             // dernierChangement, so a held request cannot cycle every frame.

@@ -26,13 +26,12 @@ public class ForwardMover : MonoBehaviour {
     }
     
         public void  Update() {
-        var test = true;
         if (moveable) {
             // The keyboard axis is negated, so positive Vertical moves backward in local space.
             transform.Translate(Vector3.forward*(-Inputs.GetAxis(("Vertical" + AxisSuffix)))*Speed*((SpeedSliderValue/2)), Space.Self);
             // Remote forward and back add to the keyboard movement in the same frame rather than
             // replacing it.
-            if (WiiAlbenix.avance == test) {
+            if (WiiAlbenix.avance) {
                 
                 transform.Translate(Vector3.forward*1*Speed*((SpeedSliderValue/2)), Space.Self);
                 
@@ -44,7 +43,7 @@ public class ForwardMover : MonoBehaviour {
             
             
             
-            if (WiiAlbenix.recul == test) {
+            if (WiiAlbenix.recul) {
                 
                 transform.Translate(Vector3.forward*-1*Speed*((SpeedSliderValue/2)), Space.Self);
                 

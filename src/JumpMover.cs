@@ -23,7 +23,6 @@ public class JumpMover : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		bool isjump = true;
 		if (Inputs.GetButton("Jump"))
 		{
 			transform.Translate((Vector3.up * Speed), Space.Self);
@@ -34,7 +33,7 @@ public class JumpMover : MonoBehaviour
 		}
 		// The remote flag is never cleared here, so it keeps lifting until another script resets
 		// it.
-		if (WiiAlbenix.myjump == isjump)
+		if (WiiAlbenix.myjump)
 		{
 			transform.Translate((Vector3.up * Speed), Space.Self);
 		}

@@ -19,14 +19,13 @@ public class LateralMover : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool isright = true;
 		if (moveable)
 		{
 			// Translation is per frame, not scaled by deltaTime, so speed follows the frame rate.
 			transform.Translate((Vector3.right * Inputs.GetAxis("Lateral" + nr)) * Speed, Space.Self);
 		}
 		// Each remote nudge moves the object one step per frame while its flag stays set.
-		if (WiiAlbenix.slowright == isright)
+		if (WiiAlbenix.slowright)
 		{
 			transform.Translate((((Vector3.right * 1) * Speed)), Space.Self);
 		}
@@ -35,7 +34,7 @@ public class LateralMover : MonoBehaviour
 			// The else branch only ever writes false, so a false flag stays false.
 			WiiAlbenix.slowright = false;
 		}
-		if (WiiAlbenix.slowleft == isright)
+		if (WiiAlbenix.slowleft)
 		{
 			transform.Translate((((Vector3.left * 1) * Speed)), Space.Self);
 		}

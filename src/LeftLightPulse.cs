@@ -11,8 +11,7 @@ public class LeftLightPulse : MonoBehaviour {
     }
     
         public void  Update() {
-        var test = true;
-        if (WiiAlbenix.gauche == test) {
+        if (WiiAlbenix.gauche) {
             
             // One full cosine cycle every duration seconds; duration must not be zero.
             float phi = ((Time.time/duration)*((2*Mathf.PI)));

@@ -61,7 +61,6 @@ public class MouseLook : MonoBehaviour {
     }
     
         public void  Update() {
-        var test = true;
         // Slider at its default 2 gives a factor of 1; 0 stops rotation and 10 makes it five times
         // faster.
         float SensiX = (SensibiliteX*((RotationSliderValue/2)));
@@ -73,7 +72,7 @@ public class MouseLook : MonoBehaviour {
         
         Debug.Log(xQuaternion);
         
-        if (WiiAlbenix.gauche == test) {
+        if (WiiAlbenix.gauche) {
             
             // Remote left and right turn only about the vertical axis and drop any pitch held in
             // rotationY until the next axis input.
@@ -88,7 +87,7 @@ public class MouseLook : MonoBehaviour {
             
         }
         
-        if (WiiAlbenix.droite == test) {
+        if (WiiAlbenix.droite) {
             
             rotationX += (1*(SensiX));
             

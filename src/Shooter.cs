@@ -18,7 +18,6 @@ public class Shooter : MonoBehaviour
 	
 	public virtual void FixedUpdate ()
 	{
-		bool isfire = true;
 		if (Inputs.GetButton("Fire"))
 		{
 			// Both the button and the remote trigger obey the same fireRate cooldown and need
@@ -31,7 +30,7 @@ public class Shooter : MonoBehaviour
 				}
 			}
 		}
-		if (WiiAlbenix.myfire == isfire)
+		if (WiiAlbenix.myfire)
 		{
 			if (Time.time > nextfire)
 			{
