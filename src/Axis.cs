@@ -21,7 +21,7 @@ public class Axis
 
 	public virtual string Print()
 	{
-		return (string)(name + ";" + positive + ";" + negative);
+		return name + ";" + positive + ";" + negative;
 	}
 
 	public virtual string Class()

@@ -51,9 +51,8 @@ public class CameraCycleButton : MonoBehaviour
 				dernierChangement = (int)Time.time;
 				// This cycles 1 through 7 and back to 1, e.g. 7 % 7 = 0 and 1 + 0 gives 1.
 				cameraEnService = 1 + cameraEnService % 7;
-				int current = cameraEnService;
 				// Each branch enables exactly one camera and disables the other six.
-				if ((1 == current))
+				if (cameraEnService == 1)
 				{
 					camera1.enabled = true;
 					camera2.enabled = false;
@@ -63,7 +62,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = false;
 					camera7.enabled = false;
 				}
-				else if ((2 == current))
+				else if (cameraEnService == 2)
 				{
 					camera1.enabled = false;
 					camera2.enabled = true;
@@ -73,7 +72,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = false;
 					camera7.enabled = false;
 				}
-				else if ((3 == current))
+				else if (cameraEnService == 3)
 				{
 					camera1.enabled = false;
 					camera2.enabled = false;
@@ -83,7 +82,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = false;
 					camera7.enabled = false;
 				}
-				else if ((4 == current))
+				else if (cameraEnService == 4)
 				{
 					camera1.enabled = false;
 					camera2.enabled = false;
@@ -93,7 +92,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = false;
 					camera7.enabled = false;
 				}
-				else if ((5 == current))
+				else if (cameraEnService == 5)
 				{
 					camera1.enabled = false;
 					camera2.enabled = false;
@@ -103,7 +102,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = false;
 					camera7.enabled = false;
 				}
-				else if ((6 == current))
+				else if (cameraEnService == 6)
 				{
 					camera1.enabled = false;
 					camera2.enabled = false;
@@ -113,7 +112,7 @@ public class CameraCycleButton : MonoBehaviour
 					camera6.enabled = true;
 					camera7.enabled = false;
 				}
-				else if ((7 == current))
+				else if (cameraEnService == 7)
 				{
 					camera1.enabled = false;
 					camera2.enabled = false;

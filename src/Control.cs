@@ -108,8 +108,7 @@ public class Control : MonoBehaviour
 	{
 		if (!activated)
 		{
-			ref Vector3 reference = ref movement[0];
-			reference = Vector3.zero;
+			movement[0] = Vector3.zero;
 		}
 		return movement[0];
 	}
@@ -126,7 +125,7 @@ public class Control : MonoBehaviour
 				break;
 			}
 		}
-		if ((bool)playerCenter)
+		if (playerCenter)
 		{
 			playerCenter.BroadcastMessage("PlayerDisconnected", playerNumber, SendMessageOptions.DontRequireReceiver);
 		}
@@ -167,7 +166,7 @@ public class Control : MonoBehaviour
 		}
 		SetDestination(player);
 		SendImage(overlay);
-		if ((bool)playerCenter)
+		if (playerCenter)
 		{
 			playerCenter.BroadcastMessage("PlayerConnected", index, SendMessageOptions.DontRequireReceiver);
 		}
@@ -183,7 +182,7 @@ public class Control : MonoBehaviour
 		string text = string.Empty;
 		for (int i = 0; i < gui.Length; i++)
 		{
-			text += (string)(gui[i].Print() + "$");
+			text += gui[i].Print() + "$";
 			Debug.Log(gui[i].Print());
 		}
 		return text;
@@ -194,7 +193,7 @@ public class Control : MonoBehaviour
 		string text = string.Empty;
 		for (int i = 0; i < joysticks.Length; i++)
 		{
-			text += (string)(joysticks[i].Print("Joy" + i) + "$");
+			text += joysticks[i].Print("Joy" + i) + "$";
 		}
 		return text;
 	}
@@ -220,7 +219,6 @@ public class Control : MonoBehaviour
 	{
 		if (image != null)
 		{
-			NetworkPlayer dest = destination;
 			if (lastImage != image)
 			{
 				byte[] bytes = image.EncodeToPNG();
@@ -228,16 +226,16 @@ public class Control : MonoBehaviour
 				lastImage = image;
 			}
 			string data = imageURL;
-			GetComponent<NetworkView>().RPC("SetImage", dest, imageURL.Length / 4095 + 1, image.width, image.height);
+			GetComponent<NetworkView>().RPC("SetImage", destination, imageURL.Length / 4095 + 1, image.width, image.height);
 			for (int i = 0; i < imageURL.Length / 4095 + 1; i++)
 			{
 				if (data.Length >= 4095)
 				{
-					GetComponent<NetworkView>().RPC("SetImageData", dest, i, data.Substring(0, 4095));
+					GetComponent<NetworkView>().RPC("SetImageData", destination, i, data.Substring(0, 4095));
 					data = data.Substring(4095, data.Length - 4095);
 					continue;
 				}
-				GetComponent<NetworkView>().RPC("SetImageData", dest, i, data.Substring(0, data.Length));
+				GetComponent<NetworkView>().RPC("SetImageData", destination, i, data.Substring(0, data.Length));
 				break;
 			}
 		}
@@ -323,11 +321,11 @@ public class Control : MonoBehaviour
 		{
 			if (down == 1)
 			{
-				target.SendMessage("Pressed", (string)(nam + (!multiplayer ? string.Empty : string.Empty + GetID(info.sender.ToString()))));
+				target.SendMessage("Pressed", nam + (!multiplayer ? string.Empty : string.Empty + GetID(info.sender.ToString())));
 			}
 			else
 			{
-				target.SendMessage("Released", (string)(nam + (!multiplayer ? string.Empty : string.Empty + GetID(info.sender.ToString()))));
+				target.SendMessage("Released", nam + (!multiplayer ? string.Empty : string.Empty + GetID(info.sender.ToString())));
 			}
 		}
 	}
@@ -380,7 +378,7 @@ public class Control : MonoBehaviour
 		}
 		for (int i = 0; i < joysticks.Length; i++)
 		{
-			float num2 = ((Joys)checkJoysticks[player * joysticks.Length + i]).Check(nam + (object)player);
+			float num2 = ((Joys)checkJoysticks[player * joysticks.Length + i]).Check(nam + player);
 			if (num2 != 0f)
 			{
 				return num2;

@@ -28,6 +28,6 @@ public class InputData
 
 	public virtual string Print()
 	{
-		return (string)(name + ";" + primary + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)primarykeycode) + ";" + secondary + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)secondarykeycode) + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)tertiarykeycode));
+		return name + ";" + primary + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)primarykeycode) + ";" + secondary + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)secondarykeycode) + ";" + UnityScript.Lang.UnityBuiltins.parseInt((int)tertiarykeycode);
 	}
 }

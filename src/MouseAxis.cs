@@ -18,7 +18,7 @@ public class MouseAxis : Axis
 
 	public virtual float Get()
 	{
-		return Input.GetAxis("Mouse " + direction) * (float)((!inverted) ? 1 : (-1));
+		return Input.GetAxis("Mouse " + direction) * ((!inverted) ? 1 : (-1));
 	}
 
 	public override string Print()
@@ -27,6 +27,6 @@ public class MouseAxis : Axis
 		{
 			direction = "ScrollWheel";
 		}
-		return (string)(name + ";" + direction + ";" + sensitivity + ";" + ((float)((!inverted) ? (-1) : 1)));
+		return name + ";" + direction + ";" + sensitivity + ";" + ((!inverted) ? (-1) : 1);
 	}
 }

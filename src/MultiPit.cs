@@ -146,7 +146,7 @@ public partial class MultiPit : MonoBehaviour
         if (transform.position.y != pos + 8)
         {
             float y =
-                Mathf.Lerp(transform.position.y, (float)(pos + 8),
+                Mathf.Lerp(transform.position.y, pos + 8,
                            Time.deltaTime * 2);
 
             Vector3 position = transform.position;
@@ -189,7 +189,7 @@ public partial class MultiPit : MonoBehaviour
         {
             players[nr] =
                 ((GameObject)(Instantiate(ball,
-                                          new Vector3(0, (float)(pos + 10), 0),
+                                          new Vector3(0, pos + 10, 0),
                                           Quaternion.identity))).transform;
             players[nr].renderer.material =
                 (Material)Instantiate(ball.renderer.sharedMaterial);
@@ -222,10 +222,10 @@ public partial class MultiPit : MonoBehaviour
         Transform t = players[((int)(nr))];
         players[((int)(nr))] =
             ((Transform)(Instantiate(t,
-                                     new Vector3(0, (float)(pos + 10), 0),
+                                     new Vector3(0, pos + 10, 0),
                                      Quaternion.identity))).transform;
 
-        UnityEngine.Object.Destroy(((Component)(t)).gameObject);
+        UnityEngine.Object.Destroy(t.gameObject);
     }
     public virtual void OnGUI()
     {

@@ -30,7 +30,7 @@ public class SmoothFollow : MonoBehaviour {
         /// </summary>
         public void  LateUpdate() {
         
-        if (!(((bool) target))) return;
+        if (!target) return;
         
         float wantedRotationAngle = target.eulerAngles.y;
         
@@ -50,7 +50,7 @@ public class SmoothFollow : MonoBehaviour {
         // the target's pitch and roll.
         transform.position -= (((currentRotation*Vector3.forward))*distance);
         // Only the height is smoothed; x and z track the target at once.
-        transform.position = new Vector3(transform.transform.position.x, currentHeight, transform.transform.position.z);
+        transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
         transform.LookAt(target);
     }
 }

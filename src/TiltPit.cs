@@ -132,8 +132,8 @@ public partial class TiltPit : MonoBehaviour
     public virtual IEnumerator DestroyMe(object me)
     {
         yield return new WaitForSeconds(2);
-        if ((bool)destroy)
-            UnityEngine.Object.Destroy(((UnityEngine.Object)(destroy)));
+        if (destroy)
+            UnityEngine.Object.Destroy(destroy);
 
         destroy = ((GameObject)(me));
     }
@@ -142,7 +142,7 @@ public partial class TiltPit : MonoBehaviour
         if (transform.position.y != pos + 8)
         {
             float y =
-                Mathf.Lerp(transform.position.y, (float)(pos + 8),
+                Mathf.Lerp(transform.position.y, pos + 8,
                            Time.deltaTime * 2);
 
             Vector3 position = transform.position;
@@ -167,7 +167,7 @@ public partial class TiltPit : MonoBehaviour
         }
         else if (player.position.y < pos - 30)
         {
-            UnityEngine.Object.Destroy(((Component)(player)).gameObject);
+            UnityEngine.Object.Destroy(player.gameObject);
 
             Spawn();
         }
@@ -192,7 +192,7 @@ public partial class TiltPit : MonoBehaviour
         {
             player =  
                 ((GameObject)(Instantiate(ball,
-                                          new Vector3(0, (float)(pos + 10), 0),
+                                          new Vector3(0, pos + 10, 0),
                                           Quaternion.identity))).transform;
 
             lives--;
