@@ -17,7 +17,7 @@ public class HalfWavePulseDown : MonoBehaviour
 		if (!(Inputs.GetAxis("RotateHorizontal") <= 0))
 		{
 			float machineTime = Time.time;
-			float theBeat = (machineTime / duration) * (2 * 3.1415927f);
+			float theBeat = (machineTime / duration) * (2 * Mathf.PI);
 			// The cosine is mapped into 0 to 1, so intensity swings between 0 and 6 once per
 			// duration.
 			float morph = (Mathf.Cos(theBeat) * 0.5f) + 0.5f;
