@@ -5,7 +5,7 @@ public class MouseLook : MonoBehaviour {
 
     
     
-        public RotationAxesB2 axes = RotationAxesB2.MouseXAndY;
+        public RotationAxes axes = RotationAxes.MouseXAndY;
 
     /// <summary>
     /// Degrees per frame at full axis, not scaled by frame time.
@@ -101,8 +101,8 @@ public class MouseLook : MonoBehaviour {
         }
         
         // Dead zone: unless an axis that this mode reads is at 0.2 or more, the rest is skipped.
-        if (!(((axes != RotationAxesB2.MouseY && Mathf.Abs(Inputs.GetAxis("Horizontal")) >= 0.2f) || (axes != RotationAxesB2.MouseX && Mathf.Abs(Inputs.GetAxis("Vertical")) >= 0.2f))))         return;
-        if (axes == RotationAxesB2.MouseXAndY) {
+        if (!(((axes != RotationAxes.MouseY && Mathf.Abs(Inputs.GetAxis("Horizontal")) >= 0.2f) || (axes != RotationAxes.MouseX && Mathf.Abs(Inputs.GetAxis("Vertical")) >= 0.2f))))         return;
+        if (axes == RotationAxes.MouseXAndY) {
             
             rotationX += (Inputs.GetAxis("Horizontal")*(SensiX));
             
@@ -123,7 +123,7 @@ public class MouseLook : MonoBehaviour {
         }
         else
         {
-            if (axes == RotationAxesB2.MouseX) {
+            if (axes == RotationAxes.MouseX) {
                 
                 rotationX += (Inputs.GetAxis("Horizontal")*(SensiX));
                 

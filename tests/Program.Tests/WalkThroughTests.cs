@@ -114,12 +114,12 @@ public class WalkThroughTests
         Scene.Frames(0.02f);
         Assert.True(look.rigidbody.freezeRotation);
         Assert.Equal(new[] { 3f, 3f }, new[] { look.rotationX, look.rotationY });
-        look.axes = RotationAxesB2.MouseX;
+        look.axes = RotationAxes.MouseX;
         look.RotationSliderValue = 4;
         Scene.Frames(0.02f);
         Assert.Equal(new[] { 9f, 3f }, new[] { look.rotationX, look.rotationY });
         Assert.Equal(9, look.transform.localEulerAngles.y, 3);
-        look.axes = RotationAxesB2.MouseY;
+        look.axes = RotationAxes.MouseY;
         Scene.Frames(0.02f);
         Assert.Equal(new[] { 9f, 9f }, new[] { look.rotationX, look.rotationY });
         Input.keys.Remove(KeyCode.RightArrow);
@@ -132,7 +132,7 @@ public class WalkThroughTests
         Scene.Frames(0.02f);
         Assert.Equal(9, look.rotationX);
         WiiAlbenix.droite = false;
-        look.axes = RotationAxesB2.MouseXAndY;
+        look.axes = RotationAxes.MouseXAndY;
         Scene.Frames(0.02f);
         Assert.Equal(27, look.rotationY);
     }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public enum RotationAxesB2  {
+public enum RotationAxes  {
     MouseXAndY = 0,
     MouseX = 1,
     MouseY = 2,
