@@ -91,11 +91,11 @@ public class Control : MonoBehaviour
 		}
 		else
 		{
-			int j = GetID(info.sender.ToString());
+			int player = GetID(info.sender.ToString());
 			for (i = 0; i < joysticks.Length; i++)
 			{
-				joys = (Joys)checkJoysticks[j * joysticks.Length + i];
-				if (joys.name == (nam + j))
+				joys = (Joys)checkJoysticks[player * joysticks.Length + i];
+				if (joys.name == (nam + player))
 				{
 					joys.Set(x, y);
 					break;
@@ -198,11 +198,11 @@ public class Control : MonoBehaviour
 		return text;
 	}
 
-	public virtual int GetID(string whut)
+	public virtual int GetID(string player)
 	{
 		for (int i = 0; i < players.Length; i++)
 		{
-			if (players[i] == whut)
+			if (players[i] == player)
 			{
 				return i;
 			}
@@ -349,18 +349,18 @@ public class Control : MonoBehaviour
 	{
 		if (checkGyro)
 		{
-			float num = CheckGyro(nam);
-			if (num != -2f)
+			float gyroValue = CheckGyro(nam);
+			if (gyroValue != -2f)
 			{
-				return num;
+				return gyroValue;
 			}
 		}
 		foreach (Joys checkJoystick in checkJoysticks)
 		{
-			float num2 = checkJoystick.Check(nam);
-			if (num2 != 0f)
+			float joystickValue = checkJoystick.Check(nam);
+			if (joystickValue != 0f)
 			{
-				return num2;
+				return joystickValue;
 			}
 		}
 		return 0f;
@@ -370,18 +370,18 @@ public class Control : MonoBehaviour
 	{
 		if (checkGyro)
 		{
-			float num = CheckGyro(nam, player);
-			if (num != -2f)
+			float gyroValue = CheckGyro(nam, player);
+			if (gyroValue != -2f)
 			{
-				return num;
+				return gyroValue;
 			}
 		}
 		for (int i = 0; i < joysticks.Length; i++)
 		{
-			float num2 = ((Joys)checkJoysticks[player * joysticks.Length + i]).Check(nam + player);
-			if (num2 != 0f)
+			float joystickValue = ((Joys)checkJoysticks[player * joysticks.Length + i]).Check(nam + player);
+			if (joystickValue != 0f)
 			{
-				return num2;
+				return joystickValue;
 			}
 		}
 		return 0f;
@@ -397,8 +397,8 @@ public class Control : MonoBehaviour
 		else
 		{
 			int player = UnityScript.Lang.UnityBuiltins.parseInt(nam.Substring(nam.Length - 1, 1));
-			string nam2 = nam.Substring(0, nam.Length - 1);
-			result = ((!(nam2 == xaxis)) ? ((!(nam2 == yaxis)) ? ((!(nam2 == zaxis)) ? (-2f) : movement[player].z) : movement[player].y) : movement[player].x);
+			string baseName = nam.Substring(0, nam.Length - 1);
+			result = ((!(baseName == xaxis)) ? ((!(baseName == yaxis)) ? ((!(baseName == zaxis)) ? (-2f) : movement[player].z) : movement[player].y) : movement[player].x);
 		}
 		return result;
 	}

@@ -22,9 +22,9 @@ public partial class Joystick
     /// Emits "x;y;width;height;name;type". y is flipped against a 1000 high layout, so a rect at y
     /// 100 with height 200 prints 700.
     /// </summary>
-    public virtual string Print(object k)
+    public virtual string Print(object joystickName)
     {
-        name = ((string)(k));
+        name = ((string)(joystickName));
         return
             rect.x + ";" + (1000 - (rect.y + rect.height)) +
             ";" + rect.width +

@@ -56,7 +56,7 @@ public partial class MultiPit : MonoBehaviour
 
         // The pit centre stays at least one width from the edge; for example, width 2 and max 10
         // keep it within -8..8 on both axes.
-        var pos =
+        var pitPosition =
             new
                 Vector3
                 (
@@ -65,23 +65,23 @@ public partial class MultiPit : MonoBehaviour
 
         GameObject Pit = ((GameObject)(Instantiate(pit)));
 
-        Pit.transform.position = pos;
+        Pit.transform.position = pitPosition;
 
         Pit.transform.localScale =
             new Vector3(width, width, 1);
-        Debug.Log(pos);
+        Debug.Log(pitPosition);
 
         GameObject Left = ((GameObject)(Instantiate(cube)));
 
         Left.transform.position =
             new Vector3(-max, Convert.ToSingle(y),
-                        pos.z + width / 2);
+                        pitPosition.z + width / 2);
 
         Left.transform.localScale =
             new
                 Vector3
                 (max -
-                 Left.transform.position.z, 1, Math.Abs(-max - pos.x - width / 2));
+                 Left.transform.position.z, 1, Math.Abs(-max - pitPosition.x - width / 2));
 
         GameObject Right = ((GameObject)(Instantiate(cube)));
 
@@ -90,17 +90,17 @@ public partial class MultiPit : MonoBehaviour
         // Negative scale grows this cube back from its (max, max) corner towards the pit, so it
         // covers the space between the corner and the pit.
         Right.transform.localScale =
-            new Vector3(-(max - pos.z + width / 2), 1, -(max - (pos.x + width / 2)));
+            new Vector3(-(max - pitPosition.z + width / 2), 1, -(max - (pitPosition.x + width / 2)));
 
         GameObject Front = ((GameObject)(Instantiate(cube)));
 
         Front.transform.position =
-            new Vector3(pos.x - width / 2, Convert.ToSingle(y),
+            new Vector3(pitPosition.x - width / 2, Convert.ToSingle(y),
                         -max);
 
         Front.transform.localScale =
-            new Vector3(Math.Abs(-max - (pos.z - width / 2)),
-                        1, max - (pos.x - width / 2));
+            new Vector3(Math.Abs(-max - (pitPosition.z - width / 2)),
+                        1, max - (pitPosition.x - width / 2));
 
         GameObject Back = ((GameObject)(Instantiate(cube)));
 
@@ -108,7 +108,7 @@ public partial class MultiPit : MonoBehaviour
 
         Back.transform.localScale =
             new
-                Vector3(Math.Abs(-max - (pos.z + width / 2)), 1, Math.Abs(-max - (pos.x - width / 2)));
+                Vector3(Math.Abs(-max - (pitPosition.z + width / 2)), 1, Math.Abs(-max - (pitPosition.x - width / 2)));
 
         // Parenting comes after all world positions and scales are set, so those values are kept
         // as world values instead of being read relative to the base.

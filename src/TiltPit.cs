@@ -51,7 +51,7 @@ public partial class TiltPit : MonoBehaviour
         size.z = (max - width) * 2;
         (Base.collider as BoxCollider).size = size;
 
-        var pos =
+        var pitPosition =
             new
                 Vector3
                 (
@@ -60,40 +60,40 @@ public partial class TiltPit : MonoBehaviour
 
         GameObject Pit = ((GameObject)(Instantiate(pit)));
 
-        Pit.transform.position = pos;
+        Pit.transform.position = pitPosition;
 
         Pit.transform.localScale =
             new Vector3(width, width, 1);
-        Debug.Log(pos);
+        Debug.Log(pitPosition);
 
         GameObject Left = ((GameObject)(Instantiate(cube)));
 
         Left.transform.position =
             new Vector3(-max, Convert.ToSingle(y),
-                        pos.z + width / 2);
+                        pitPosition.z + width / 2);
 
         Left.transform.localScale =
             new
                 Vector3
                 (max -
-                 Left.transform.position.z, 1, Math.Abs(-max - pos.x - width / 2));
+                 Left.transform.position.z, 1, Math.Abs(-max - pitPosition.x - width / 2));
 
         GameObject Right = ((GameObject)(Instantiate(cube)));
 
         Right.transform.position = new Vector3(max, Convert.ToSingle(y), max);
 
         Right.transform.localScale =
-            new Vector3(-(max - pos.z + width / 2), 1, -(max - (pos.x + width / 2)));
+            new Vector3(-(max - pitPosition.z + width / 2), 1, -(max - (pitPosition.x + width / 2)));
 
         GameObject Front = ((GameObject)(Instantiate(cube)));
 
         Front.transform.position =
-            new Vector3(pos.x - width / 2, Convert.ToSingle(y),
+            new Vector3(pitPosition.x - width / 2, Convert.ToSingle(y),
                         -max);
 
         Front.transform.localScale =
-            new Vector3(Math.Abs(-max - (pos.z - width / 2)),
-                        1, max - (pos.x - width / 2));
+            new Vector3(Math.Abs(-max - (pitPosition.z - width / 2)),
+                        1, max - (pitPosition.x - width / 2));
 
         GameObject Back = ((GameObject)(Instantiate(cube)));
 
@@ -101,7 +101,7 @@ public partial class TiltPit : MonoBehaviour
 
         Back.transform.localScale =
             new
-                Vector3(Math.Abs(-max - (pos.z + width / 2)), 1, Math.Abs(-max - (pos.x - width / 2)));
+                Vector3(Math.Abs(-max - (pitPosition.z + width / 2)), 1, Math.Abs(-max - (pitPosition.x - width / 2)));
 
         Pit.transform.parent = Base.transform;
 
@@ -113,7 +113,7 @@ public partial class TiltPit : MonoBehaviour
 
         Back.transform.parent = Base.transform;
     }
-    public virtual void Next(object ball)
+    public virtual void Next(object playerball)
     {
         // The award grows with consecutive pits: 500, then 1000, then 1500 while the multiplier is
         // still live.
