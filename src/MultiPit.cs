@@ -223,7 +223,7 @@ public partial class MultiPit : MonoBehaviour
         players[((int)(nr))] =
             ((Transform)(Instantiate(t,
                                      new Vector3(0, pos + 10, 0),
-                                     Quaternion.identity))).transform;
+                                     Quaternion.identity)));
 
         UnityEngine.Object.Destroy(t.gameObject);
     }
